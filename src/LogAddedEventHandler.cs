@@ -1,0 +1,4 @@
+namespace ZalsaNia.Planner.Deployment.Kernel.TX
+{
+	public delegate void LogAddedEventHandler(object inSender, LogEventArgs inEventArgs);
+}

@@ -1,0 +1,47 @@
+using Microsoft.Win32;
+
+namespace ZalsaNia.Planner.Deployment.Kernel.TX
+{
+  /// <summary>
+  ///   NSIS kit development freeware software.
+  /// </summary>
+  public class NSIS
+  {
+    /// <summary>
+    ///   Retrieve the NSIS installed directory path.
+    /// </summary>
+    /// <returns>Path of NSIS installed directory path.</returns>
+    public static string IsNSISInstalled()
+    {
+      string path = string.Empty;
+      try
+      {
+        RegistryKey key = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry64 ).OpenSubKey( "SOFTWARE" ).OpenSubKey( "NSIS" ).OpenSubKey( "Unicode" );
+        if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
+        {
+          path = key.GetValue( "" ).ToString();
+        }
+      }
+      catch
+      {
+        path = string.Empty;
+      }
+      if ( string.IsNullOrEmpty( path ) )
+      {
+        try
+        {
+          RegistryKey key = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry32 ).OpenSubKey( "SOFTWARE" ).OpenSubKey( "NSIS" ).OpenSubKey( "Unicode" );
+          if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
+          {
+            path = key.GetValue( "" ).ToString();
+          }
+        }
+        catch
+        {
+          path = string.Empty;
+        }
+      }
+      return path;
+    }
+  }
+}
