@@ -46,7 +46,7 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     {
       // on lit le XML
       XML xmlFile = new XML();
-      System.Uri uri = new System.Uri( System.IO.Path.GetDirectoryName( Assembly.GetExecutingAssembly().GetName().CodeBase ) );
+      System.Uri uri = new System.Uri( System.IO.Path.GetDirectoryName( new System.Uri( Assembly.GetExecutingAssembly().GetName().CodeBase ).LocalPath ) );
       string filePath = uri.LocalPath + @"\ApplicationsVersion.xml";
       xmlFile.Load( filePath );
 
