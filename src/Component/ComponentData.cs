@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using XML;
+using static ZalsaNia.Planner.Deployment.Kernel.TX.XML;
 using System.IO;
 using System.Windows.Forms;
 using ZalsaNia.Kernel;

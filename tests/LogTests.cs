@@ -1,0 +1,30 @@
+using Xunit;
+
+namespace ZalsaNia.Planner.Deployment.Kernel.TX.Tests
+{
+  public class LogTests
+  {
+    [Fact]
+    public void AddedLogsAreRaisedListedAndReadByTheNextSession()
+    {
+      Sandbox.Start();
+      LogData raised = null;
+      Log.Current.LogAdded += ( sender, args ) => raised = args.Data;
+      Log.Current.AddLog( "Generate setup", "OK" );
+      Assert.Equal( "Generate setup", raised.Action );
+      Assert.Same( raised, Assert.Single( Log.Current.Logs ) );
+
+      Session.Start();
+      Log.Current.AddLog( "Upload setup", "Failed" );
+      Assert.Equal( 2, Log.Current.Logs.Count );
+
+      Session.Start();
+      LogData first = Log.Current.Logs[0];
+      Assert.Equal( raised.Date, first.Date );
+      Assert.Equal( "Generate setup", first.Action );
+      Assert.Equal( "OK", first.State );
+      Assert.Equal( "Upload setup", Log.Current.Logs[1].Action );
+      Assert.Equal( "Failed", Log.Current.Logs[1].State );
+    }
+  }
+}
