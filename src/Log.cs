@@ -49,7 +49,7 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       if ( File.Exists( filePath ) )
       {
         xmlLog.Load( filePath );
-        rootElement = xmlLog.ChildNodes.Item( 0 ) as XmlElement;
+        rootElement = xmlLog.DocumentElement;
         logs = null;
       }
       else

@@ -60,10 +60,10 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     /// <returns>Tag value if found or empty string else.</returns>
     public string GetValue( string inNamespace, string inClassName, string inTagName )
     {
-      if ( xmlDoc.ChildNodes.Count == 0 )
+      if ( xmlDoc.DocumentElement == null )
         return string.Empty;
 
-      XmlNode root = xmlDoc.ChildNodes[0];
+      XmlNode root = xmlDoc.DocumentElement;
 
       XmlNode application = RetrieveSubNodeByName( root.ChildNodes, inNamespace );
       if ( application == null )
@@ -97,13 +97,13 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     {
       // s'il n'y a pas d'entrée on la créée
       XmlNode root;
-      if ( xmlDoc.ChildNodes.Count == 0 )
+      if ( xmlDoc.DocumentElement == null )
       {
         root = xmlDoc.CreateElement( "Root" );
         xmlDoc.AppendChild( root );
       }
       else
-        root = xmlDoc.ChildNodes[0];
+        root = xmlDoc.DocumentElement;
 
       // recherche de l'élément racine
       XmlNode element = RetrieveSubNodeByName( root.ChildNodes, inNamespace );
@@ -146,10 +146,10 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     /// <returns>Tag values if found or null else.</returns>
     public List<XMLOption> GetOptionValues( string inNamespace, string inClassName, string inTagName )
     {
-      if ( xmlDoc.ChildNodes.Count == 0 )
+      if ( xmlDoc.DocumentElement == null )
         return null;
 
-      XmlNode root = xmlDoc.ChildNodes[0];
+      XmlNode root = xmlDoc.DocumentElement;
 
       XmlNode application = RetrieveSubNodeByName( root.ChildNodes, inNamespace );
       if ( application == null )
@@ -210,13 +210,13 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     {
       // s'il n'y a pas d'entrée on la créée
       XmlNode root;
-      if ( xmlDoc.ChildNodes.Count == 0 )
+      if ( xmlDoc.DocumentElement == null )
       {
         root = xmlDoc.CreateElement( "Root" );
         xmlDoc.AppendChild( root );
       }
       else
-        root = xmlDoc.ChildNodes[0];
+        root = xmlDoc.DocumentElement;
 
       // recherche de l'élément racine
       XmlNode element = RetrieveSubNodeByName( root.ChildNodes, inNamespace );

@@ -60,5 +60,23 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX.Tests
       Session.Start();
       Assert.Equal( string.Empty, Configuration.Config.GetOptionValue( "NS", "Class", "NAME" ) );
     }
+
+    [Fact]
+    public void ConfigurationFileWithADeclarationIsReadAndWritten()
+    {
+      string folder = Sandbox.Start();
+      File.WriteAllText( System.IO.Path.Combine( folder, "ZalsaNia.Planner.Deployment.Kernel.TX.config.xml" ),
+        "<?xml version=\"1.0\" encoding=\"utf-8\"?><Root><NS><Class><NAME>old</NAME></Class></NS></Root>" );
+
+      Session.Start();
+      Assert.Equal( "old", Configuration.Config.GetOptionValue( "NS", "Class", "NAME" ) );
+      Configuration.Config.SetOptionValue( "NS", "Class", "NAME", "new" );
+      Configuration.Config.SetOptionValues( "NS", "Class", "LIST", new List<XML.XMLOption> { new XML.XMLOption( "ITEM" ) } );
+      Configuration.Config.Save();
+
+      Session.Start();
+      Assert.Equal( "new", Configuration.Config.GetOptionValue( "NS", "Class", "NAME" ) );
+      Assert.Equal( "ITEM", Assert.Single( Configuration.Config.GetOptionValues( "NS", "Class", "LIST" ) ).Tag );
+    }
   }
 }

@@ -67,6 +67,18 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX.Tests
     }
 
     [Fact]
+    public void LibraryFlagsAreLoadedWithoutGeneratedSetups()
+    {
+      Sandbox.Start();
+      Configuration.Config.SetOptionValue( "ZalsaNia.Planner.Deployment.Kernel.TX.Setup", "GenerationData", "USE_LIB_EDGES", "0" );
+      Configuration.Config.SetOptionValue( "ZalsaNia.Planner.Deployment.Kernel.TX.Setup", "GenerationData", "USE_LIB_BLUM", "1" );
+      GenerationData generation = Configuration.Config.GenerationData;
+      Assert.Empty( generation.GeneratedApplications );
+      Assert.False( generation.UseLibEdges );
+      Assert.True( generation.UseLibBLUM );
+    }
+
+    [Fact]
     public void ExtractVersionGivesZerosForAnIncompleteVersion()
     {
       int major, minor, build;

@@ -190,7 +190,6 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX.Setup
       if (generatedSetups == null)
       {
         GeneratedApplications = new List<ApplicationSetupData>();
-        return;
       }
       else
       {
