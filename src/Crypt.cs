@@ -33,23 +33,26 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     /// <param name="sKey">Key for encryption.</param>
     private static void EncryptFile( string sInputFilename, string sOutputFilename, string sKey )
     {
-      FileStream fsInput = new FileStream( sInputFilename, FileMode.Open, FileAccess.Read );
-      FileStream fsEncrypted = new FileStream( sOutputFilename, FileMode.Create, FileAccess.Write );
-      DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
+      using ( FileStream fsInput = new FileStream( sInputFilename, FileMode.Open, FileAccess.Read ) )
+      using ( FileStream fsEncrypted = new FileStream( sOutputFilename, FileMode.Create, FileAccess.Write ) )
+      {
+        DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
 
-      DES.Key = ASCIIEncoding.ASCII.GetBytes( sKey );
-      DES.IV = ASCIIEncoding.ASCII.GetBytes( sKey );
+        DES.Key = ASCIIEncoding.ASCII.GetBytes( sKey );
+        DES.IV = ASCIIEncoding.ASCII.GetBytes( sKey );
 
-      ICryptoTransform desencrypt = DES.CreateEncryptor();
-      CryptoStream cryptostream = new CryptoStream( fsEncrypted, desencrypt, CryptoStreamMode.Write );
+        ICryptoTransform desencrypt = DES.CreateEncryptor();
+        using ( CryptoStream cryptostream = new CryptoStream( fsEncrypted, desencrypt, CryptoStreamMode.Write ) )
+        {
+          byte[] bytearrayinput = new byte[fsInput.Length];
+          fsInput.Read( bytearrayinput, 0, bytearrayinput.Length );
+          cryptostream.Write( bytearrayinput, 0, bytearrayinput.Length );
+          cryptostream.Close();
+        }
 
-      byte[] bytearrayinput = new byte[fsInput.Length];
-      fsInput.Read( bytearrayinput, 0, bytearrayinput.Length );
-      cryptostream.Write( bytearrayinput, 0, bytearrayinput.Length );
-      cryptostream.Close();
-
-      fsInput.Close();
-      fsEncrypted.Close();
+        fsInput.Close();
+        fsEncrypted.Close();
+      }
     }
 
     /// <summary>
@@ -78,31 +81,35 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       DES.IV = ASCIIEncoding.ASCII.GetBytes( sKey );
 
       //Create a file stream To read the encrypted file back.
-      FileStream fsread = new FileStream( sInputFilename,
+      using ( FileStream fsread = new FileStream( sInputFilename,
          FileMode.Open,
-         FileAccess.Read );
-      //Create a DES decryptor from the DES instance.
-      ICryptoTransform desdecrypt = DES.CreateDecryptor();
-      //Create crypto stream set To read And do a
-      //DES decryption transform on incoming bytes.
-      CryptoStream cryptostreamDecr = new CryptoStream( fsread,
-         desdecrypt,
-         CryptoStreamMode.Read );
-      //Write the contents Of the decrypted file.
-      FileStream fsDecrypted = new FileStream( sOutputFilename,
-         FileMode.Create,
-         FileAccess.Write );
-      byte[] bArray = new byte[1024];
-      int bSize = 10;
-      while ( bSize != 0 )
+         FileAccess.Read ) )
       {
-        bSize = cryptostreamDecr.Read( bArray, 0, bArray.Length );
-        if ( bSize != 0 )
-          fsDecrypted.Write( bArray, 0, bSize );
+        //Create a DES decryptor from the DES instance.
+        ICryptoTransform desdecrypt = DES.CreateDecryptor();
+        //Create crypto stream set To read And do a
+        //DES decryption transform on incoming bytes.
+        using ( CryptoStream cryptostreamDecr = new CryptoStream( fsread,
+           desdecrypt,
+           CryptoStreamMode.Read ) )
+        //Write the contents Of the decrypted file.
+        using ( FileStream fsDecrypted = new FileStream( sOutputFilename,
+           FileMode.Create,
+           FileAccess.Write ) )
+        {
+          byte[] bArray = new byte[1024];
+          int bSize = 10;
+          while ( bSize != 0 )
+          {
+            bSize = cryptostreamDecr.Read( bArray, 0, bArray.Length );
+            if ( bSize != 0 )
+              fsDecrypted.Write( bArray, 0, bSize );
+          }
+          fsDecrypted.Close();
+          cryptostreamDecr.Close();
+        }
+        fsread.Close();
       }
-      fsDecrypted.Close();
-      cryptostreamDecr.Close();
-      fsread.Close();
     }
     #endregion
   }

@@ -16,10 +16,13 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       string path = string.Empty;
       try
       {
-        RegistryKey key = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry64 ).OpenSubKey( "SOFTWARE" ).OpenSubKey( "NSIS" ).OpenSubKey( "Unicode" );
-        if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
+        using ( RegistryKey baseKey = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry64 ) )
+        using ( RegistryKey key = baseKey.OpenSubKey( @"SOFTWARE\NSIS\Unicode" ) )
         {
-          path = key.GetValue( "" ).ToString();
+          if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
+          {
+            path = key.GetValue( "" ).ToString();
+          }
         }
       }
       catch
@@ -30,10 +33,13 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       {
         try
         {
-          RegistryKey key = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry32 ).OpenSubKey( "SOFTWARE" ).OpenSubKey( "NSIS" ).OpenSubKey( "Unicode" );
-          if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
+          using ( RegistryKey baseKey = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry32 ) )
+          using ( RegistryKey key = baseKey.OpenSubKey( @"SOFTWARE\NSIS\Unicode" ) )
           {
-            path = key.GetValue( "" ).ToString();
+            if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
+            {
+              path = key.GetValue( "" ).ToString();
+            }
           }
         }
         catch

@@ -79,9 +79,13 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       System.Drawing.Icon myIcon = ZalsaNia.Kernel.SX.Drawing.Icon.GetIcon( inClassType, fileName, inDesiredSize );
       if ( myIcon != null )
       {
-        if ( myIcon.Size != inDesiredSize )
-          return new System.Drawing.Bitmap( myIcon.ToBitmap(), inDesiredSize );
-        return myIcon.ToBitmap();
+        using ( myIcon )
+        {
+          if ( myIcon.Size != inDesiredSize )
+            using ( System.Drawing.Bitmap iconBitmap = myIcon.ToBitmap() )
+              return new System.Drawing.Bitmap( iconBitmap, inDesiredSize );
+          return myIcon.ToBitmap();
+        }
       }
 
       // on cherche ensuite un fichier .bmp
