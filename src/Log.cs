@@ -79,9 +79,9 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     private void LoadLogs()
     {
       logs = new List<LogData>( rootElement.ChildNodes.Count );
-      foreach ( object t in rootElement.ChildNodes )
+      foreach ( XmlNode node in rootElement.ChildNodes )
       {
-        XmlElement logNode = (t as XmlNode) as XmlElement;
+        XmlElement logNode = node as XmlElement;
         if ( logNode != null )
         {
           long dateTicks = Int64.Parse( logNode.GetAttribute( "Date" ) );

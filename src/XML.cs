@@ -179,9 +179,9 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     {
       List<XMLOption> xmlOptions = new List<XMLOption>( inNodes.Count );
 
-      foreach ( object t in inNodes )
+      foreach ( XmlNode node in inNodes )
       {
-        XmlElement subElement = (t as XmlNode) as XmlElement;
+        XmlElement subElement = node as XmlElement;
         if ( subElement != null )
         {
           XMLOption newOption = new XMLOption( subElement.Name );
