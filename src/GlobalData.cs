@@ -1,7 +1,7 @@
 namespace ZalsaNia.Planner.Deployment.Kernel.TX
 {
   /// <summary>
-  /// Strucde of componentManager configuration at kernel level.
+  /// Structure of componentManager configuration at kernel level.
   /// </summary> 
   public class GlobalData
   {

@@ -7,7 +7,7 @@ using ZalsaNia.Kernel.SX.Drawing;
 namespace ZalsaNia.Planner.Deployment.Kernel.TX
 {
   /// <summary>
-  /// Resouce manager.
+  /// Resource manager.
   /// </summary>
   public class ResourceManager : System.Resources.ResourceManager
   {

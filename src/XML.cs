@@ -17,7 +17,7 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     private string filePath;
 
     /// <summary>
-    /// Defaultt constructor.
+    /// Default constructor.
     /// </summary>
     public XML()
     {
@@ -280,7 +280,7 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     }
 
     /// <summary>
-    /// XML Option : Value/Attrtribute.
+    /// XML Option : Value/Attribute.
     /// </summary>
     public class XMLValue
     {
