@@ -1,5 +1,3 @@
-using Microsoft.Win32;
-
 namespace ZalsaNia.Planner.Deployment.Kernel.TX
 {
   /// <summary>
@@ -16,14 +14,7 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       string path = string.Empty;
       try
       {
-        using ( RegistryKey baseKey = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry64 ) )
-        using ( RegistryKey key = baseKey.OpenSubKey( @"SOFTWARE\NSIS\Unicode" ) )
-        {
-          if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
-          {
-            path = key.GetValue( "" ).ToString();
-          }
-        }
+        path = RegistryAccess.GetRegKey64( RegHive.HKEY_LOCAL_MACHINE, @"SOFTWARE\NSIS\Unicode", "" );
       }
       catch
       {
@@ -33,14 +24,7 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
       {
         try
         {
-          using ( RegistryKey baseKey = RegistryKey.OpenBaseKey( RegistryHive.LocalMachine, RegistryView.Registry32 ) )
-          using ( RegistryKey key = baseKey.OpenSubKey( @"SOFTWARE\NSIS\Unicode" ) )
-          {
-            if ( ( key != null ) && ( key.GetValue( "" ) != null ) )
-            {
-              path = key.GetValue( "" ).ToString();
-            }
-          }
+          path = RegistryAccess.GetRegKey32( RegHive.HKEY_LOCAL_MACHINE, @"SOFTWARE\NSIS\Unicode", "" );
         }
         catch
         {

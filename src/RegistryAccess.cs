@@ -38,7 +38,8 @@ namespace ZalsaNia.Planner.Deployment.Kernel.TX
     private static string GetRegKey( UIntPtr inHive, RegistryView inView, string inKeyPath, string inValueName )
     {
       RegistryHive hive = (RegistryHive)unchecked( (int)inHive.ToUInt32() );
-      using ( RegistryKey key = RegistryKey.OpenBaseKey( hive, inView ).OpenSubKey( inKeyPath ) )
+      using ( RegistryKey baseKey = RegistryKey.OpenBaseKey( hive, inView ) )
+      using ( RegistryKey key = baseKey.OpenSubKey( inKeyPath ) )
       {
         object value = ( key == null ) ? null : key.GetValue( inValueName );
         return ( value == null ) ? string.Empty : value.ToString();
